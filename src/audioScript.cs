@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class audioScript : MonoBehaviour {
+
+	public AudioClip zombiedie;
+	public AudioClip playerdie;
+	public AudioClip bullethit;
+	public AudioClip zombieattack;
+	public AudioClip heartbeat;
+
+	static System.Collections.Generic.Dictionary<string, int> cs;
+
+	/// <summary>
+	/// Picks a clip by name; any unmatched name plays nothing.
+	/// </summary>
+	void PlaySounds(string s)
+	{
+	switch (s)
+		{
+		case "zombiedie":
+			Debug.Log("marya");
+			audio.PlayOneShot(zombiedie);
+			break;
+		case "playerdie":
+			audio.PlayOneShot(playerdie);
+			break;
+		case "bullethit":
+			audio.PlayOneShot(bullethit);
+			break;
+		case "zombieattack":
+			audio.PlayOneShot(zombieattack);
+			break;
+		case "heartbeat":
+			// Heartbeat only assigns the clip and does not start playback.
+			audio.clip = heartbeat;
+			break;
+		}
+
+	}
+}
