@@ -186,7 +186,7 @@ public static class Example
 		menu.main = Child ("main", root);
 		Gui ("PLAY", menu.main, 0.5f, 2.18f, 192, 96);
 		Gui ("SIDE BAR", menu.main, -1, 0.8f);
-		Gui ("buy pro", menu.main, 1.5f, 0.9f);
+		Gui ("buy pro", menu.main, -1, 0.9f);
 		Gui ("SETTING", menu.main, 0.15f, -1.73f);
 		Gui ("ACHV", menu.main, 0.7f, -1.73f);
 		Gui ("LEADER", menu.main, 0.85f, -1.73f);

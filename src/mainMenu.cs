@@ -147,7 +147,7 @@ public class mainMenu : MonoBehaviour {
 					previousScreen=modes;
 					currentscreen=_charSelect;
 					tempPos=character1pos;
-				}else if(btn.name.Equals("sound")){
+				}else if(btn.name.Equals("SOUND ON")){
 					
 					soundFunction();
 				}else if(btn.name.Equals("character1")){
@@ -192,7 +192,7 @@ public class mainMenu : MonoBehaviour {
 				
 				if(btn.gameObject.name=="PLAY"){
 					iTween.MoveTo(btn.gameObject,iTween.Hash("y",2.18,"time",1.2,"delay",0.2,"easetype","easeOutQuint"));
-				}else if(btn.gameObject.name=="SIDE BAR")
+				}else if(btn.gameObject.name=="SIDE BAR"||btn.gameObject.name=="buy pro")
 				{
 					iTween.MoveTo(btn.gameObject,iTween.Hash("x",-1f,"time",0.8,"delay",0.2,"easetype","easeOutQuint"));	
 				}else{
@@ -428,14 +428,14 @@ public class mainMenu : MonoBehaviour {
 		}
 	
 	void soundFunction(){
-		// soundbool true means audio is running; AudioListener.pause stops all game audio at once.
+		// soundbool true means audio is paused; AudioListener.pause stops all game audio at once.
 		if(globalVar.soundbool){
 			sound.guiTexture.texture=soundOn;
-			AudioListener.pause=true;
+			AudioListener.pause=false;
 			globalVar.soundbool=false;
 			}else{
 				sound.guiTexture.texture=soundOff;
-				AudioListener.pause=false;
+				AudioListener.pause=true;
 				globalVar.soundbool=true;
 				}
 		}
