@@ -88,7 +88,7 @@ upgradeBG.guiTexture.pixelInset = new Rect(-Screen.width/2,-Screen.height/2,
 		
 		// Parks these buttons off screen (x of 2 or -2 in viewport units) until a screen tweens
 		// them into view.
-		resume.transform.position = new Vector3 (2f, 2f, 0f);
+		resume.transform.position = new Vector3 (2f, 0.31f, 0f);
 		retry.transform.position = new Vector3 (2f, 0.13f);
 		next.transform.position  = new Vector2 (2f, 0.09f );
 		home.transform.position  = new Vector3 (-2f, 0.13f);
@@ -321,6 +321,7 @@ Debug.Log("In Game scene");
 
 	void showUpgrade()
 	{
+		_gunUpgrade ();
 
 				foreach (GUITexture g in _upTexture) {
 						g.enabled = true;

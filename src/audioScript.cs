@@ -31,8 +31,8 @@ public class audioScript : MonoBehaviour {
 			audio.PlayOneShot(zombieattack);
 			break;
 		case "heartbeat":
-			// Heartbeat only assigns the clip and does not start playback.
 			audio.clip = heartbeat;
+			audio.Play();
 			break;
 		}
 

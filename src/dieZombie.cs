@@ -88,6 +88,7 @@ public class dieZombie : MonoBehaviour {
 
 		time.text = string.Empty;
 		patientHealth.guiTexture.enabled = false;
+		alert.enabled = false;
 		startTimer = false;
 
 		patientHealthTimer = giventime;

@@ -21,12 +21,13 @@ public class pickUpspawn : MonoBehaviour {
 		if(!isquiting){
 			int r=Random.Range(0,pickups.Length);
 			// Each disable drops one random pickup slightly above the enemy, destroyed after 5
-			// seconds, and adds 100 money.
+			// seconds, adds 100 money and counts the kill.
 			GameObject temp=(GameObject)Instantiate(pickups[r],new Vector3(transform.position.x,transform.position.y+0.5f,transform.position.z),Quaternion.identity);
 			enemy.BroadcastMessage("enemyKilled");
 		
 				Destroy(temp,5);
 		globalVar.money+=100;
+		globalVar.zombiekills++;
 			
 			}
 		}

@@ -16,6 +16,16 @@ static class Play
 		return Then (commands);
 	}
 
+	/// <summary>
+	/// Starts the example's game layout (level 2) straight away.
+	/// </summary>
+	public static string Game (params string[] commands)
+	{
+		Run ();
+		Scene.Load (2);
+		return Then (commands);
+	}
+
 	public static string Then (params string[] commands)
 	{
 		StringWriter output = new StringWriter ();
@@ -27,5 +37,8 @@ static class Play
 
 	public static GameObject Find (string name) { return GameObject.Find (name); }
 	public static Vector3 At (string name) { return Find (name).transform.position; }
+	public static int Count (string name) { return Scene.objects.FindAll (o => o.name == name).Count; }
+	public static string Text (string name) { GUIText t = Find (name).GetComponent<GUIText> (); return t.enabled ? t.text : null; }
+	public static bool Shows (string name) { return Find (name).guiTexture.enabled; }
 	public static string Texture (string name) { return Find (name).guiTexture.texture.name; }
 }
