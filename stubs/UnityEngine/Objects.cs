@@ -1,6 +1,7 @@
 // Stand-in for the Unity 4 engine (UnityEngine), which no registry serves: objects, components and
 // the life of a script. Written from the scripts' calls, not from the engine.
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -101,12 +102,7 @@ namespace UnityEngine
 
 		public T[] GetComponentsInChildren<T> ()
 		{
-			List<T> found = new List<T> ();
-			foreach (GameObject o in Tree ())
-				foreach (Component c in o.components)
-					if (c is T t)
-						found.Add (t);
-			return found.ToArray ();
+			return Tree ().SelectMany (o => o.GetComponents<T> ()).ToArray ();
 		}
 
 		public T GetComponentInChildren<T> ()
