@@ -11,14 +11,14 @@ public class pickUpspawn : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// OnDisable also runs while the app shuts down; this flag stops pickups and money being
-	/// created then.
+	/// OnDisable also runs while the app shuts down or a level loads; this flag and
+	/// Application.isLoadingLevel stop pickups and money being created then.
 	/// </summary>
 	void OnApplicationQuit(){
 		isquiting=true;
 	}
 	void OnDisable () {
-		if(!isquiting){
+		if(!isquiting&&!Application.isLoadingLevel){
 			int r=Random.Range(0,pickups.Length);
 			// Each disable drops one random pickup slightly above the enemy, destroyed after 5
 			// seconds, adds 100 money and counts the kill.

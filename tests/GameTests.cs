@@ -90,12 +90,17 @@ public class GameTests
 	}
 
 	[Fact]
-	public void QuittingDropsNothing ()
+	public void QuittingOrLeavingTheLevelDropsNothing ()
 	{
 		Play.Game ("wait 11");
 		Scene.Quit ();
 		Assert.Equal (0, globalVar.money);
 		Assert.Equal (0, Play.Count ("ammo") + Play.Count ("health"));
+
+		Play.Game ("wait 11", "key Escape", "click 0.5 0.5", "click Home");
+		Assert.Equal (0, Application.loadedLevel);
+		Assert.Equal (0, globalVar.money);
+		Assert.Equal (0, globalVar.zombiekills);
 	}
 
 	[Fact]

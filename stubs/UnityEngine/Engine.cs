@@ -124,14 +124,15 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// The old scene's objects go, and the loader lays out level n.
+		/// The old scene's objects go, their scripts disabled as they go, and the loader lays out level n.
 		/// </summary>
 		public static void Load (int level)
 		{
 			levelToLoad = -1;
-			foreach (GameObject o in objects)
-				o.destroyed = true;
-			objects.Clear ();
+			Application.isLoadingLevel = true;
+			foreach (GameObject o in objects.ToArray ())
+				Remove (o);
+			Application.isLoadingLevel = false;
 			invokes.Clear ();
 			destroys.Clear ();
 			Application.loadedLevel = level;
@@ -178,6 +179,10 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static int loadedLevel;
+		/// <summary>
+		/// True while a level load takes the old scene's objects out.
+		/// </summary>
+		public static bool isLoadingLevel;
 
 		/// <summary>
 		/// Loads level n at the end of the frame.
