@@ -170,8 +170,8 @@ public class mainMenu : MonoBehaviour {
 				}
 			}
 		
-		// Tested after the screen's own buttons, whatever screen is current.
-		if (back.GetScreenRect().Contains(pos)){
+		// Tested after the screen's own buttons, whatever screen is current, while back shows.
+		if (back.enabled && back.GetScreenRect().Contains(pos)){
 				showScreen(previousScreen);
 				hideScreen(currentscreen);
 			// Swapping keeps one step of history: leaving character select for modes makes

@@ -26,7 +26,8 @@ public class MenuTests
 	[Fact]
 	public void PlayBringsTheModesAndBackReturnsToTheMainButtons ()
 	{
-		string output = Play.Run ("wait 5", "click PLAY", "wait 1.5");
+		string output = Play.Run ("wait 5", "click 0.08 0.9", "click PLAY", "wait 1.5");
+		Assert.DoesNotContain ("Exception", output);
 		Assert.Contains ("would hide the popup ad", output);
 		Assert.Contains ("mainMenu plays pageswipe", output);
 		Assert.Contains ("LevelSelection Called", output);
@@ -38,6 +39,8 @@ public class MenuTests
 		Assert.Equal (0.54f, Play.At ("PLAY").y, 2);
 		Assert.Equal (0.9f, Play.At ("buy pro").x, 2);
 		Assert.Equal (0.9f, Play.At ("buy pro").y, 2);
+		Play.Then ("click 0.08 0.9", "wait 1.5");
+		Assert.Equal (-1f, Play.At ("mode1").x, 2);
 
 		Play.Then ("click SETTING", "wait 1.5");
 		Assert.Equal (0.31f, Play.At ("SOUND ON").x, 2);
