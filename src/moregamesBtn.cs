@@ -11,10 +11,9 @@ public class moregamesBtn : MonoBehaviour {
 		// two parts and shows badge m1.
 		string tempname=PlayerPrefs.GetString("newgamename");
 		
-			// IndexOf is a substring test, so a name contained in a longer stored name counts as
-			// already seen.
-			if(PlayerPrefs.GetString("oldgames").IndexOf(LoadXML.newgamename)<0
-					&&tempname.IndexOf(LoadXML.newgamename)<0){
+			// Underscores on both sides, so only a whole stored name counts as already seen.
+			if(("_"+PlayerPrefs.GetString("oldgames")+"_").IndexOf("_"+LoadXML.newgamename+"_")<0
+					&&("_"+tempname+"_").IndexOf("_"+LoadXML.newgamename+"_")<0){
 				PlayerPrefs.SetString("newgamename",tempname+"_"+LoadXML.newgamename);
 				}else{
 					Debug.Log("Unity no new game..");
