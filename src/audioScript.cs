@@ -8,8 +8,6 @@ public class audioScript : MonoBehaviour {
 	public AudioClip zombieattack;
 	public AudioClip heartbeat;
 
-	static System.Collections.Generic.Dictionary<string, int> cs;
-
 	/// <summary>
 	/// Picks a clip by name; any unmatched name plays nothing.
 	/// </summary>
