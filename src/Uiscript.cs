@@ -232,11 +232,10 @@ Debug.Log("In Game scene");
 
 	void displayScreen ()
 	{
-				// The two enums are the same type, so the int casts change nothing.
-				if ((int)globalVar.eplayerstate == (int)globalVar.gamestate.pause) {
+				if (globalVar.pGamestate == globalVar.gamestate.pause) {
 						showpause ();
 			upgradeBG.enabled = true;
-				} else if( (int)globalVar.eplayerstate ==(int)globalVar.gamestate.dead) { 
+				} else if (globalVar.pGamestate == globalVar.gamestate.dead) {
 
 						wavecomplete.guiTexture.enabled = true;
 						wavecomplete.texture = gameover;
@@ -246,7 +245,7 @@ Debug.Log("In Game scene");
 						iTween.MoveTo (home.gameObject, iTween.Hash ("x", 0.17f, "time", 0.8, "delay", 0.2, "easetype", "easeOutQuint"));
 						showContents ();
 			 pause.enabled = false;
-				} else if ((int)globalVar.eplayerstate == (int)globalVar.gamestate.running) {
+				} else if (globalVar.pGamestate == globalVar.gamestate.running) {
 						wavecomplete.guiTexture.enabled = false;
 
 			upgradeBG.enabled = false;
@@ -258,13 +257,13 @@ Debug.Log("In Game scene");
 						hidepause ();
 						hideUpgrade ();
 						hidecontent ();
-				} else if ((int)globalVar.eplayerstate == (int)globalVar.gamestate.wave) {
+				} else if (globalVar.pGamestate == globalVar.gamestate.wave) {
 						wavecomplete.guiTexture.enabled = true;
 						wavecomplete.texture = wavecomplte;
 						iTween.MoveTo (upgrade.gameObject, iTween.Hash ("x", 0.5f, "time", 0.8, "delay", 0.2, "easetype", "easeOutQuint"));
 						showContents ();
 			
-				} else if ((int)globalVar.eplayerstate == (int)globalVar.gamestate.upgrade) {
+				} else if (globalVar.pGamestate == globalVar.gamestate.upgrade) {
 						showUpgrade ();
 				} 
 	}

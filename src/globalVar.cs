@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class globalVar {
 
-	/// <summary>
-	/// Screens cast these values to int, so reordering them changes nothing, but adding or removing
-	/// values needs checking.
-	/// </summary>
 	public enum gamestate{charselection, pause, running, wave, upgrade, dead};
 	
 
@@ -21,18 +17,7 @@ public class globalVar {
 		public static  int playerselescted = 1;
 		public static  int gunselected= 1;
 
-		public static gamestate eplayerstate;
-
-	
-
-		/// <summary>
-		/// An alias for eplayerstate, so both names always hold the same state.
-		/// </summary>
-		public static gamestate pGamestate
-	{
-		get{return eplayerstate;}
-		set{eplayerstate = value;}
-	}
+		public static gamestate pGamestate;
 	
 
 	/// <summary>
@@ -40,7 +25,7 @@ public class globalVar {
 	/// dead and upgrade leave it as it is.
 	/// </summary>
 	public static void selectedstats(){
-		switch(eplayerstate)
+		switch(pGamestate)
 		{
 		case gamestate.dead:
 			break;
