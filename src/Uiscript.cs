@@ -183,8 +183,8 @@ upgradeBG.guiTexture.pixelInset = new Rect(-Screen.width/2,-Screen.height/2,
 			zombieWave.startTimer = true;
 						globalVar.pGamestate = globalVar.gamestate.running;
 Debug.Log("In Game scene");
-						player.transform.position = new Vector3 (playerPos.x, playerPos.y, playerPos.z);
-						gamecam.transform.position = new Vector3 (camPos.x, camPos.y, camPos.z);
+						player.transform.position = playerPos;
+						gamecam.transform.position = camPos;
 			globalVar.selectedstats();
 		
 				}
