@@ -1,10 +1,10 @@
 using UnityEngine;
 
+/// <summary>
+/// Spawns one zombie at a time and runs the protect countdown while it lives.
+/// </summary>
 public class dieZombie : MonoBehaviour {
 
-	/// <summary>
-	/// Spawns one zombie at a time and runs the protect countdown while it lives.
-	/// </summary>
 	public Transform[] pos;
 	public GameObject[] zombies;
 	public static bool enemyspawned;
